@@ -1,0 +1,8 @@
+public enum UserChoice
+{
+    NONE,
+    PLAY_NEXT_STAGE,
+    FINISH,
+    REPLAY,
+    MENU
+}
