@@ -151,11 +151,11 @@ public class PlayerOperation_ScoreManagerScript : MonoBehaviour
     {
         if (gameBeanObj.currentGameState == GameState.STAGE_RUNNING)
         {
-            // The tenths digit counts down within each second. At Time.time 12.34, ceil(123.4) =
-            // 124, 124 % 10 = 4, and 10 - 4 - 1 gives 5. The result is always 0 to 9.
+            // The tenths digit counts 9 down to 0 within each second. At Time.time 12.34, ceil(123.4) =
+            // 124, 124 % 10 = 4, and (10 - 4) % 10 gives 6; at a whole second it gives 0.
             int time = Mathf.CeilToInt(Time.time*10);
             time = time % 10;
-            return (10 - time - 1).ToString();
+            return ((10 - time) % 10).ToString();
         }
         // Outside a running stage the fraction is "0", so a stopped clock reads "00.0".
         return "0";

@@ -63,9 +63,7 @@ public class SQLITECLASS
 			SqliteDataReader reader = dbcmd.ExecuteReader (CommandBehavior.CloseConnection);
 			if (reader.HasRows) {
 				while (reader.Read ()) {
-					// A stored value outside Int16 range throws OverflowException. The catch logs
-					// it, and the method returns 0.
-					return Convert.ToInt16 (reader ["best_score"]);
+					return Convert.ToInt32 (reader ["best_score"]);
 				}
 			} else {
 				Debug.Log ("Database contains no records");

@@ -62,6 +62,17 @@ public class GameTests : System.IDisposable
     }
 
     [Fact]
+    public void runningClockCountsTheTenthsNineDownToZero()
+    {
+        GameHost host = new GameHost();
+        Assert.Contains("Label 412,36,80,35 30.0\n", host.run("tap 240 400"));
+        Assert.Contains("Label 412,36,80,35 29.9\n", host.run("wait 0.05"));
+        Assert.Contains("Label 412,36,80,35 29.1\n", host.run("wait 0.8"));
+        Assert.Contains("Label 412,36,80,35 29.0\n", host.run("wait 0.1"));
+        Assert.Contains("Label 412,36,80,35 28.9\n", host.run("wait 0.1"));
+    }
+
+    [Fact]
     public void clearedStageShowsTheTotalAndItsButtonStartsStageTwo()
     {
         GameHost host = new GameHost();
@@ -135,5 +146,12 @@ public class GameTests : System.IDisposable
         sqlite.insertScoreToDB("PLAYER", 5, 1, 0);
         Assert.Equal("", sqlite.getPlayerName());
         Assert.Equal(0, sqlite.getBestScore());
+    }
+
+    [Fact]
+    public void sqliteClassReadsABestScoreBeyondInt16()
+    {
+        sql("UPDATE tbl_current_selection SET best_score = ?", 40000);
+        Assert.Equal(40000, new SQLITECLASS().getBestScore());
     }
 }
