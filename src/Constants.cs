@@ -7,7 +7,7 @@ public class Constants
     public const int GAME_SPAN_STAGE_1TO5 = 30;
     public const int GAME_SPAN_STAGE_6TO10 = 25;
     public const int GAME_SPAN_STAGE_11TO15 = 20;
-    public const int GAME_SPAN_STAGE_16T020 = 15;
+    public const int GAME_SPAN_STAGE_16TO20 = 15;
 
     public const int POINTS_PER_BASKET = 2;
     // A stage's target is its number times this.

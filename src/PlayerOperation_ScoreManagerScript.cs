@@ -258,7 +258,7 @@ public class PlayerOperation_ScoreManagerScript : MonoBehaviour
         }
         else if (stageNo >= 16 && stageNo <= 20)
         {
-            timerSpan = Constants.GAME_SPAN_STAGE_16T020;
+            timerSpan = Constants.GAME_SPAN_STAGE_16TO20;
         }
         return timerSpan;
     }
