@@ -140,7 +140,7 @@ public class SQLITECLASS
 			param5.DbType = DbType.Int32;
 			param5.Value = count_clean_shot;
 
-			Debug.Log ("#### Insert SQL....." + strSQL.ToString ());
+			Debug.Log ("#### Insert SQL....." + strSQL);
 
 			SqliteCommand dbcmd = new SqliteCommand (strSQL, dbConnection);
 			dbcmd.Parameters.Add (param);
