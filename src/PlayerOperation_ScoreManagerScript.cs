@@ -20,8 +20,6 @@ public class PlayerOperation_ScoreManagerScript : MonoBehaviour
     private Texture2D replayBtnTexture;
     private Texture2D menuBtnTexture;
 
-    private int fractionTime;
-
     public PlayerOperation_ScoreManagerScript()
     {
     }
@@ -119,7 +117,6 @@ public class PlayerOperation_ScoreManagerScript : MonoBehaviour
 
     private void writeScoreBoard(int timeLeft)
     {
-        fractionTime  = fractionTime%10;
         // Stage & Timer
         drawPinkLabel(new Rect(75, 5, 80, 35), gameBeanObj.currentStage.ToString());
         int targetPoint = gameControl.getTargetPoint(gameBeanObj.currentStage);
